@@ -777,9 +777,9 @@ namespace GeneXus.Programs {
             new prcdebugfile(context ).execute(  AV72Pgmname,  "EmpresaId"+StringUtil.Str( (decimal)(A1EmpresaId), 18, 0)) ;
             new prcdebugfile(context ).execute(  AV72Pgmname,  "FEFechaAlta"+context.localUtil.DToC( A2FEFechaAlta, 2, "/")) ;
             new prcdebugfile(context ).execute(  AV72Pgmname,  "FECabId"+StringUtil.Str( (decimal)(A3FECabId), 15, 0)) ;
-            A315FEQRImageName = FileUtil.GetFileType( A314FEQRImage);
+            A315FEQRImageName = FileUtil.GetFileName( A314FEQRImage);
             n315FEQRImageName = false;
-            A316FEQRImageType = FileUtil.GetFileName( A314FEQRImage);
+            A316FEQRImageType = FileUtil.GetFileType( A314FEQRImage);
             n316FEQRImageType = false;
             /* Using cursor P00073 */
             pr_default.execute(1, new Object[] {n103FECabEstadoFactura, A103FECabEstadoFactura, n224FECabAptaResumen, A224FECabAptaResumen, n225FECabSuperaTope, A225FECabSuperaTope, n14FEEMIRUCEmisor, A14FEEMIRUCEmisor, n154FEError, A154FEError, n104FECabFechaResumen, A104FECabFechaResumen, n5FEIDDocSerie, A5FEIDDocSerie, n6FEIDDocNro, A6FEIDDocNro, n107FECAENA, A107FECAENA, n105FECAEDnro, A105FECAEDnro, n106FECAEHnro, A106FECAEHnro, n108FECAEFA, A108FECAEFA, n109FECAEFVD, A109FECAEFVD, n102FECabTmstFirma, A102FECabTmstFirma, n232FEEstadoEntreEmpresas, A232FEEstadoEntreEmpresas, n180FECorreoReceptor, A180FECorreoReceptor, n156FEXMLFirmadoSinSobre, A156FEXMLFirmadoSinSobre, n231FEHash, A231FEHash, n259FEQRLink, A259FEQRLink, n209FEXMLFirmadoSinSobreAdenda, A209FEXMLFirmadoSinSobreAdenda, n314FEQRImage, A314FEQRImage, n315FEQRImageName, A315FEQRImageName, n316FEQRImageType, A316FEQRImageType, A1EmpresaId, A2FEFechaAlta, A3FECabId});
@@ -1202,6 +1202,160 @@ namespace GeneXus.Programs {
       private string aP3_FECabEstadoFactura ;
       private Sdtcfe_dgi_gub_uyCFEDefType AV22cfe_dgi_gub_uyCFEDefType ;
       private SdtGxCbb GxCbb ;
+   }
+
+   public class procesarcfe__default : IDataStoreHelper
+   {
+      public ICursor[] getCursors( )
+      {
+         cursorDefinitions();
+         return new Cursor[] {
+             new ForEachCursor(def[0])
+            ,new UpdateCursor(def[1])
+         };
+      }
+
+      private static CursorDef[] def;
+      private void cursorDefinitions( )
+      {
+         if ( def == null )
+         {
+            Object[] prmP00072;
+            prmP00072 = new Object[] {
+            new ParDef("AV8empresaId",GXType.Int64,18,0) ,
+            new ParDef("AV9FEFechaAlta",GXType.Date,8,0) ,
+            new ParDef("AV10FECabId",GXType.Int64,15,0)
+            };
+            Object[] prmP00073;
+            prmP00073 = new Object[] {
+            new ParDef("FECabEstadoFactura",GXType.Char,2,0){Nullable=true} ,
+            new ParDef("FECabAptaResumen",GXType.Int16,4,0){Nullable=true} ,
+            new ParDef("FECabSuperaTope",GXType.Int16,4,0){Nullable=true} ,
+            new ParDef("FEEMIRUCEmisor",GXType.Int64,18,0){Nullable=true} ,
+            new ParDef("FEError",GXType.VarChar,2048,0){Nullable=true} ,
+            new ParDef("FECabFechaResumen",GXType.Date,8,0){Nullable=true} ,
+            new ParDef("FEIDDocSerie",GXType.VarChar,2048,0){Nullable=true} ,
+            new ParDef("FEIDDocNro",GXType.Int32,8,0){Nullable=true} ,
+            new ParDef("FECAENA",GXType.Int64,18,0){Nullable=true} ,
+            new ParDef("FECAEDnro",GXType.Int32,8,0){Nullable=true} ,
+            new ParDef("FECAEHnro",GXType.Int32,8,0){Nullable=true} ,
+            new ParDef("FECAEFA",GXType.Date,8,0){Nullable=true} ,
+            new ParDef("FECAEFVD",GXType.Date,8,0){Nullable=true} ,
+            new ParDef("FECabTmstFirma",GXType.DateTime,8,5){Nullable=true} ,
+            new ParDef("FEEstadoEntreEmpresas",GXType.Char,2,0){Nullable=true} ,
+            new ParDef("FECorreoReceptor",GXType.VarChar,2048,0){Nullable=true} ,
+            new ParDef("FEXMLFirmadoSinSobre",GXType.LongVarChar,2097152,0){Nullable=true} ,
+            new ParDef("FEHash",GXType.VarChar,2048,0){Nullable=true} ,
+            new ParDef("FEQRLink",GXType.VarChar,2048,0){Nullable=true} ,
+            new ParDef("FEXMLFirmadoSinSobreAdenda",GXType.LongVarChar,2097152,0){Nullable=true} ,
+            new ParDef("FEQRImage",GXType.VarChar,2048,0){Nullable=true} ,
+            new ParDef("FEQRImageName",GXType.VarChar,2048,0){Nullable=true} ,
+            new ParDef("FEQRImageType",GXType.VarChar,2048,0){Nullable=true} ,
+            new ParDef("EmpresaId",GXType.Int64,18,0) ,
+            new ParDef("FEFechaAlta",GXType.Date,8,0) ,
+            new ParDef("FECabId",GXType.Int64,18,0)
+            };
+            def= new CursorDef[] {
+                new CursorDef("P00072", "SELECT FEFacturaEsExterna, FECabEstadoFactura, FECabId, FEFechaAlta, EmpresaId, FEQRImageType, FEQRImageName, FECabAptaResumen, FECabSuperaTope, FEIDDocTipoCFE, FEEMIRUCEmisor, FEError, FECabFechaResumen, FEIDDocSerie, FEIDDocNro, FECAENA, FECAEDnro, FECAEHnro, FECAEFA, FECAEFVD, FECabTmstFirma, FEEstadoEntreEmpresas, FERECDocRecep, FECorreoReceptor, FETOTMntNetoIVAOtra, FETOTMntNetoIVATasaBasica, FETOTMntNetoIvaTasaMin, FETOTMntIVaenSusp, FETOTMntImpuestoPerc, FETOTMntExpoyAsim, FETOTMntNoGrv, FETOTTpoCambio, FETOTTpoMoneda, FEIDDocFchEmis, FEXMLFirmadoSinSobre, FEHash, FETOTMntTotRetenido, FETOTMntTotal, FETOTMntPagar, FEQRLink, FEAdenda, FEXMLFirmadoSinSobreAdenda, FEQRImage FROM FEFactura WHERE (EmpresaId = :AV8empresaId and FEFechaAlta = :AV9FEFechaAlta and FECabId = :AV10FECabId) AND (FECabEstadoFactura = 'PS' or FECabEstadoFactura = '') AND (FEFacturaEsExterna = 0) FOR UPDATE OF FEFactura", prmP00072)
+               ,new CursorDef("P00073", "UPDATE FEFactura SET FECabEstadoFactura=:FECabEstadoFactura, FECabAptaResumen=:FECabAptaResumen, FECabSuperaTope=:FECabSuperaTope, FEEMIRUCEmisor=:FEEMIRUCEmisor, FEError=:FEError, FECabFechaResumen=:FECabFechaResumen, FEIDDocSerie=:FEIDDocSerie, FEIDDocNro=:FEIDDocNro, FECAENA=:FECAENA, FECAEDnro=:FECAEDnro, FECAEHnro=:FECAEHnro, FECAEFA=:FECAEFA, FECAEFVD=:FECAEFVD, FECabTmstFirma=:FECabTmstFirma, FEEstadoEntreEmpresas=:FEEstadoEntreEmpresas, FECorreoReceptor=:FECorreoReceptor, FEXMLFirmadoSinSobre=:FEXMLFirmadoSinSobre, FEHash=:FEHash, FEQRLink=:FEQRLink, FEXMLFirmadoSinSobreAdenda=:FEXMLFirmadoSinSobreAdenda, FEQRImage=:FEQRImage, FEQRImageName=:FEQRImageName, FEQRImageType=:FEQRImageType  WHERE EmpresaId = :EmpresaId AND FEFechaAlta = :FEFechaAlta AND FECabId = :FECabId", prmP00073)
+            };
+         }
+      }
+
+      public void getResults( int cursor ,
+                              IFieldGetter rslt ,
+                              Object[] buf )
+      {
+         switch ( cursor )
+         {
+               case 0 :
+                  ((short[]) buf[0])[0] = rslt.getShort(1);
+                  ((bool[]) buf[1])[0] = rslt.wasNull(1);
+                  ((string[]) buf[2])[0] = rslt.getString(2, 2);
+                  ((bool[]) buf[3])[0] = rslt.wasNull(2);
+                  ((long[]) buf[4])[0] = rslt.getLong(3);
+                  ((DateTime[]) buf[5])[0] = rslt.getGXDate(4);
+                  ((long[]) buf[6])[0] = rslt.getLong(5);
+                  ((string[]) buf[7])[0] = rslt.getVarchar(6);
+                  ((bool[]) buf[8])[0] = rslt.wasNull(6);
+                  ((string[]) buf[9])[0] = rslt.getVarchar(7);
+                  ((bool[]) buf[10])[0] = rslt.wasNull(7);
+                  ((short[]) buf[11])[0] = rslt.getShort(8);
+                  ((bool[]) buf[12])[0] = rslt.wasNull(8);
+                  ((short[]) buf[13])[0] = rslt.getShort(9);
+                  ((bool[]) buf[14])[0] = rslt.wasNull(9);
+                  ((short[]) buf[15])[0] = rslt.getShort(10);
+                  ((bool[]) buf[16])[0] = rslt.wasNull(10);
+                  ((long[]) buf[17])[0] = rslt.getLong(11);
+                  ((bool[]) buf[18])[0] = rslt.wasNull(11);
+                  ((string[]) buf[19])[0] = rslt.getVarchar(12);
+                  ((bool[]) buf[20])[0] = rslt.wasNull(12);
+                  ((DateTime[]) buf[21])[0] = rslt.getGXDate(13);
+                  ((bool[]) buf[22])[0] = rslt.wasNull(13);
+                  ((string[]) buf[23])[0] = rslt.getVarchar(14);
+                  ((bool[]) buf[24])[0] = rslt.wasNull(14);
+                  ((int[]) buf[25])[0] = rslt.getInt(15);
+                  ((bool[]) buf[26])[0] = rslt.wasNull(15);
+                  ((long[]) buf[27])[0] = rslt.getLong(16);
+                  ((bool[]) buf[28])[0] = rslt.wasNull(16);
+                  ((int[]) buf[29])[0] = rslt.getInt(17);
+                  ((bool[]) buf[30])[0] = rslt.wasNull(17);
+                  ((int[]) buf[31])[0] = rslt.getInt(18);
+                  ((bool[]) buf[32])[0] = rslt.wasNull(18);
+                  ((DateTime[]) buf[33])[0] = rslt.getGXDate(19);
+                  ((bool[]) buf[34])[0] = rslt.wasNull(19);
+                  ((DateTime[]) buf[35])[0] = rslt.getGXDate(20);
+                  ((bool[]) buf[36])[0] = rslt.wasNull(20);
+                  ((DateTime[]) buf[37])[0] = rslt.getGXDateTime(21);
+                  ((bool[]) buf[38])[0] = rslt.wasNull(21);
+                  ((string[]) buf[39])[0] = rslt.getString(22, 2);
+                  ((bool[]) buf[40])[0] = rslt.wasNull(22);
+                  ((string[]) buf[41])[0] = rslt.getVarchar(23);
+                  ((bool[]) buf[42])[0] = rslt.wasNull(23);
+                  ((string[]) buf[43])[0] = rslt.getVarchar(24);
+                  ((bool[]) buf[44])[0] = rslt.wasNull(24);
+                  ((decimal[]) buf[45])[0] = rslt.getDecimal(25);
+                  ((bool[]) buf[46])[0] = rslt.wasNull(25);
+                  ((decimal[]) buf[47])[0] = rslt.getDecimal(26);
+                  ((bool[]) buf[48])[0] = rslt.wasNull(26);
+                  ((decimal[]) buf[49])[0] = rslt.getDecimal(27);
+                  ((bool[]) buf[50])[0] = rslt.wasNull(27);
+                  ((decimal[]) buf[51])[0] = rslt.getDecimal(28);
+                  ((bool[]) buf[52])[0] = rslt.wasNull(28);
+                  ((decimal[]) buf[53])[0] = rslt.getDecimal(29);
+                  ((bool[]) buf[54])[0] = rslt.wasNull(29);
+                  ((decimal[]) buf[55])[0] = rslt.getDecimal(30);
+                  ((bool[]) buf[56])[0] = rslt.wasNull(30);
+                  ((decimal[]) buf[57])[0] = rslt.getDecimal(31);
+                  ((bool[]) buf[58])[0] = rslt.wasNull(31);
+                  ((decimal[]) buf[59])[0] = rslt.getDecimal(32);
+                  ((bool[]) buf[60])[0] = rslt.wasNull(32);
+                  ((string[]) buf[61])[0] = rslt.getString(33, 3);
+                  ((bool[]) buf[62])[0] = rslt.wasNull(33);
+                  ((DateTime[]) buf[63])[0] = rslt.getGXDate(34);
+                  ((bool[]) buf[64])[0] = rslt.wasNull(34);
+                  ((string[]) buf[65])[0] = rslt.getLongVarchar(35);
+                  ((bool[]) buf[66])[0] = rslt.wasNull(35);
+                  ((string[]) buf[67])[0] = rslt.getVarchar(36);
+                  ((bool[]) buf[68])[0] = rslt.wasNull(36);
+                  ((decimal[]) buf[69])[0] = rslt.getDecimal(37);
+                  ((bool[]) buf[70])[0] = rslt.wasNull(37);
+                  ((decimal[]) buf[71])[0] = rslt.getDecimal(38);
+                  ((bool[]) buf[72])[0] = rslt.wasNull(38);
+                  ((decimal[]) buf[73])[0] = rslt.getDecimal(39);
+                  ((bool[]) buf[74])[0] = rslt.wasNull(39);
+                  ((string[]) buf[75])[0] = rslt.getVarchar(40);
+                  ((bool[]) buf[76])[0] = rslt.wasNull(40);
+                  ((string[]) buf[77])[0] = rslt.getLongVarchar(41);
+                  ((bool[]) buf[78])[0] = rslt.wasNull(41);
+                  ((string[]) buf[79])[0] = rslt.getLongVarchar(42);
+                  ((bool[]) buf[80])[0] = rslt.wasNull(42);
+                  ((string[]) buf[81])[0] = rslt.getVarchar(43);
+                  ((bool[]) buf[82])[0] = rslt.wasNull(43);
+                  return;
+         }
+      }
+
    }
 
 }
