@@ -46,3 +46,39 @@ CREATE TABLE FEFactura (
    FEQRImage varchar(512),
    PRIMARY KEY (EmpresaId, FEFechaAlta, FECabId)
 );
+
+DROP TABLE IF EXISTS Empresa;
+CREATE TABLE Empresa (
+   EmpresaId bigint NOT NULL PRIMARY KEY,
+   EmpresaRUC bigint NOT NULL,
+   EmpresaCertificado varchar(512),
+   EmpresaCertificadoClave varchar(128)
+);
+
+DROP TABLE IF EXISTS EmpresaExterna;
+CREATE TABLE EmpresaExterna (
+   EmpresaId bigint NOT NULL,
+   EmpresaExternaDoc varchar(20) NOT NULL,
+   EmpresaExternaEmail varchar(100),
+   PRIMARY KEY (EmpresaId, EmpresaExternaDoc)
+);
+
+DROP TABLE IF EXISTS Parametro;
+CREATE TABLE Parametro (
+   ParametroId varchar(40) NOT NULL PRIMARY KEY,
+   ParametroValor varchar(512)
+);
+INSERT INTO Parametro VALUES ('CFEVer', '1.0'), ('NAMESPACECFE', 'http://cfe.dgi.gub.uy'),
+   ('DIRECTORIOESQUEMAS', :'xsddir'), ('XSDCFE', 'CFEType.xsd'), ('GENERATEJPGQR', '0'), ('TOPEUI', '5000');
+
+DROP TABLE IF EXISTS Resumen;
+CREATE TABLE Resumen (
+   ResumenFecha date NOT NULL PRIMARY KEY,
+   ResumenEstado char(2)
+);
+
+DROP TABLE IF EXISTS ValorUI;
+CREATE TABLE ValorUI (
+   ValorUIFecha date NOT NULL PRIMARY KEY,
+   ValorUIValor numeric(10,4) NOT NULL
+);
