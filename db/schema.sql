@@ -82,3 +82,27 @@ CREATE TABLE ValorUI (
    ValorUIFecha date NOT NULL PRIMARY KEY,
    ValorUIValor numeric(10,4) NOT NULL
 );
+
+DROP TABLE IF EXISTS CAE;
+CREATE TABLE CAE (
+   EmpresaId bigint NOT NULL,
+   CAETipoCFE smallint NOT NULL,
+   CAENA bigint NOT NULL,
+   CAESerie varchar(2) NOT NULL,
+   CAEDNro integer NOT NULL,
+   CAEHNro integer NOT NULL,
+   CAEFA date NOT NULL,
+   CAEFVD date NOT NULL,
+   CAEUltNro integer NOT NULL DEFAULT 0,
+   PRIMARY KEY (EmpresaId, CAETipoCFE, CAENA)
+);
+
+DROP TABLE IF EXISTS CAEAnulado;
+CREATE TABLE CAEAnulado (
+   EmpresaId bigint NOT NULL,
+   CAETipoCFE smallint NOT NULL,
+   CAESerie varchar(2) NOT NULL,
+   CAENro integer NOT NULL,
+   CAEAnuladoFecha date NOT NULL,
+   PRIMARY KEY (EmpresaId, CAETipoCFE, CAESerie, CAENro)
+);

@@ -144,7 +144,7 @@ namespace GeneXus.Data.NTier
       public string getString( int i, int length ) => Get<string>(i) ?? "";
       public string getVarchar( int i ) => Get<string>(i) ?? "";
       public string getLongVarchar( int i ) => Get<string>(i) ?? "";
-      public DateTime getGXDate( int i ) => Get<DateTime>(i);
+      public DateTime getGXDate( int i ) => row[i - 1] is DateOnly d ? d.ToDateTime(TimeOnly.MinValue) : Get<DateTime>(i);
       public DateTime getGXDateTime( int i ) => Get<DateTime>(i);
       public bool wasNull( int i ) => row[i - 1] is DBNull;
    }
