@@ -39,7 +39,11 @@ namespace GeneXus.Data.NTier
          Transaction = Connection.BeginTransaction();
       }
 
-      public DateTime ServerNow( ) => (DateTime)new NpgsqlCommand("SELECT LOCALTIMESTAMP(3)", Connection, Transaction).ExecuteScalar();
+      public DateTime ServerNow( )
+      {
+         using NpgsqlCommand cmd = new NpgsqlCommand("SELECT LOCALTIMESTAMP(3)", Connection, Transaction);
+         return (DateTime)cmd.ExecuteScalar();
+      }
 
       public void Commit( )
       {

@@ -66,7 +66,6 @@ namespace GeneXus.Utils
    using System.Globalization;
    using System.IO;
    using System.Threading;
-   using System.Xml;
    using GeneXus.Application;
 
    public class GxClassRecord { }
