@@ -1,76 +1,20 @@
 namespace GeneXus.Programs {
-   using System;
    using GeneXus.Application;
-   using GeneXus.Data.NTier;
-   using GeneXus.Procedure;
    /// <summary>
-   /// Builds the export e-factura section (eFact_Exp) of the receipt's CFE document: its IdDoc from FEFactura.
+   /// Builds the export e-factura section (eFact_Exp) of the receipt's CFE document: its IdDoc from FEFactura,
+   /// read as facturabdaetckxml reads it.
    /// </summary>
-   public class facturabdaefact_expxml : GXProcedure
+   public class facturabdaefact_expxml : facturabdaetckxml
    {
-      public facturabdaefact_expxml( IGxContext context )
+      public facturabdaefact_expxml( IGxContext context ) : base(context)
       {
-         this.context = context;
-         IsMain = false;
       }
 
-      public void execute( long aP0_EmpresaId ,
-                           DateTime aP1_FEFechaAlta ,
-                           long aP2_FECabId ,
-                           out Sdtcfe_dgi_gub_uyCFEDefType aP3_cfe_dgi_gub_uyCFEDefType )
+      protected override Sdtcfe_dgi_gub_uyCFEDefType_Comprobante seccion( Sdtcfe_dgi_gub_uyCFEDefType cfe )
       {
-         this.AV8EmpresaId = aP0_EmpresaId;
-         this.AV9FEFechaAlta = aP1_FEFechaAlta;
-         this.AV10FECabId = aP2_FECabId;
-         this.AV11cfe_dgi_gub_uyCFEDefType = new Sdtcfe_dgi_gub_uyCFEDefType(context) ;
-         initialize();
-         executePrivate();
-         aP3_cfe_dgi_gub_uyCFEDefType=this.AV11cfe_dgi_gub_uyCFEDefType;
+         return cfe.gxTpr_Efact_exp ;
       }
 
-      void executePrivate( )
-      {
-         /* Using cursor P000A2 */
-         pr_default.execute(0, new Object[] {AV8EmpresaId, AV9FEFechaAlta, AV10FECabId});
-         while ( (pr_default.getStatus(0) != 101) )
-         {
-            AV11cfe_dgi_gub_uyCFEDefType.gxTpr_Efact_exp.gxTpr_Encabezado.gxTpr_Iddoc.gxTpr_Tipocfe = P000A2_A4FEIDDocTipoCFE[0];
-            AV11cfe_dgi_gub_uyCFEDefType.gxTpr_Efact_exp.gxTpr_Encabezado.gxTpr_Iddoc.gxTpr_Serie = P000A2_A5FEIDDocSerie[0];
-            AV11cfe_dgi_gub_uyCFEDefType.gxTpr_Efact_exp.gxTpr_Encabezado.gxTpr_Iddoc.gxTpr_Nro = P000A2_A6FEIDDocNro[0];
-            /* Exiting from a For First loop. */
-            if (true) break;
-         }
-         pr_default.close(0);
-         this.cleanup();
-      }
-
-      public void cleanup( )
-      {
-         exitApplication();
-      }
-
-      public override void initialize( )
-      {
-         P000A2_A4FEIDDocTipoCFE = new short[1] ;
-         P000A2_A5FEIDDocSerie = new string[] {""} ;
-         P000A2_A6FEIDDocNro = new int[1] ;
-         pr_default = new DataStoreProvider(context, new facturabdaetckxml__default(),
-            new Object[][] {
-                new Object[] {
-               P000A2_A4FEIDDocTipoCFE, P000A2_A5FEIDDocSerie, P000A2_A6FEIDDocNro
-               }
-            }
-         );
-      }
-
-      private long AV8EmpresaId ;
-      private DateTime AV9FEFechaAlta ;
-      private long AV10FECabId ;
-      private Sdtcfe_dgi_gub_uyCFEDefType AV11cfe_dgi_gub_uyCFEDefType ;
-      private IDataStoreProvider pr_default ;
-      private short[] P000A2_A4FEIDDocTipoCFE ;
-      private string[] P000A2_A5FEIDDocSerie ;
-      private int[] P000A2_A6FEIDDocNro ;
    }
 
 }

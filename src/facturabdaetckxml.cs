@@ -34,14 +34,21 @@ namespace GeneXus.Programs {
          pr_default.execute(0, new Object[] {AV8EmpresaId, AV9FEFechaAlta, AV10FECabId});
          while ( (pr_default.getStatus(0) != 101) )
          {
-            AV11cfe_dgi_gub_uyCFEDefType.gxTpr_Etck.gxTpr_Encabezado.gxTpr_Iddoc.gxTpr_Tipocfe = P000A2_A4FEIDDocTipoCFE[0];
-            AV11cfe_dgi_gub_uyCFEDefType.gxTpr_Etck.gxTpr_Encabezado.gxTpr_Iddoc.gxTpr_Serie = P000A2_A5FEIDDocSerie[0];
-            AV11cfe_dgi_gub_uyCFEDefType.gxTpr_Etck.gxTpr_Encabezado.gxTpr_Iddoc.gxTpr_Nro = P000A2_A6FEIDDocNro[0];
+            AV12Iddoc = seccion( AV11cfe_dgi_gub_uyCFEDefType).gxTpr_Encabezado.gxTpr_Iddoc;
+            AV12Iddoc.gxTpr_Tipocfe = P000A2_A4FEIDDocTipoCFE[0];
+            AV12Iddoc.gxTpr_Serie = P000A2_A5FEIDDocSerie[0];
+            AV12Iddoc.gxTpr_Nro = P000A2_A6FEIDDocNro[0];
             /* Exiting from a For First loop. */
             if (true) break;
          }
          pr_default.close(0);
          this.cleanup();
+      }
+
+      /// <summary>The section that this builder fills; the other five builders name their own.</summary>
+      protected virtual Sdtcfe_dgi_gub_uyCFEDefType_Comprobante seccion( Sdtcfe_dgi_gub_uyCFEDefType cfe )
+      {
+         return cfe.gxTpr_Etck ;
       }
 
       public void cleanup( )
@@ -67,13 +74,14 @@ namespace GeneXus.Programs {
       private DateTime AV9FEFechaAlta ;
       private long AV10FECabId ;
       private Sdtcfe_dgi_gub_uyCFEDefType AV11cfe_dgi_gub_uyCFEDefType ;
+      private Sdtcfe_dgi_gub_uyCFEDefType_IdDoc AV12Iddoc ;
       private IDataStoreProvider pr_default ;
       private short[] P000A2_A4FEIDDocTipoCFE ;
       private string[] P000A2_A5FEIDDocSerie ;
       private int[] P000A2_A6FEIDDocNro ;
    }
 
-   /// <summary>The receipt's IdDoc columns; the other five builders read them through it too.</summary>
+   /// <summary>The receipt's IdDoc columns.</summary>
    public class facturabdaetckxml__default : IDataStoreHelper
    {
       public ICursor[] getCursors( )
