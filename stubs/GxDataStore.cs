@@ -18,10 +18,10 @@ namespace GeneXus.Data.NTier
       SmartCacheProvider SmartCacheProvider { get; }
    }
 
+   /// <summary>This stand-in caches no query results, so an updated table has nothing to refresh.</summary>
    public class SmartCacheProvider
    {
-      public readonly Dictionary<string, DateTime> Updated = new Dictionary<string, DateTime>();
-      public void SetUpdated( string table ) => Updated[table] = DateTime.Now;
+      public void SetUpdated( string table ) { }
    }
 
    /// <summary>The "Default" store: one connection and one open transaction, from the setting

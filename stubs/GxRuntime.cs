@@ -42,12 +42,11 @@ namespace GeneXus.Application
    {
       GxDataStore dataStore;
       string physicalPath = AppContext.BaseDirectory;
-      string theme;
       public LocalUtil localUtil { get; } = new LocalUtil();
       public int Gx_err { get; set; }
 
       public IGxDataStore GetDataStore( string name ) => dataStore ??= new GxDataStore();
-      public void SetDefaultTheme( string theme ) => this.theme = theme;
+      public void SetDefaultTheme( string theme ) { } // no web pages here, so no theme to apply
       public void SetSubmitInitialConfig( IGxContext context ) => physicalPath = context.GetPhysicalPath();
       public void CommitDataStores( string name ) => dataStore?.Commit();
       public string GetPhysicalPath( ) => physicalPath;
