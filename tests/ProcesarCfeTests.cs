@@ -168,6 +168,7 @@ public class ProcesarCfeTests
          }
          string imagen = (string)Fila(9210, "FEQRImage");
          Assert.EndsWith(".JPG", imagen);
+         Assert.Equal(($"{Ruc}-1-A101", "JPG"), (Fila(9210, "FEQRImageName"), Fila(9210, "FEQRImageType")));
          Assert.Equal(new byte[] {0xFF, 0xD8}, File.ReadAllBytes(imagen)[..2]);
       }
    }
