@@ -11,7 +11,7 @@ using Xunit;
 [CollectionDefinition("Parametros", DisableParallelization = true)]
 public class Parametros { }
 
-/// <summary>One test a job, each through procesarcfe. Every run waits 24 s, so each job is a class
+/// <summary>Each case runs procesarcfe on one receipt. Every run waits 24 s, so each case is a class
 /// of its own and the classes run in parallel, each with its own company.</summary>
 public class ProcesarCfeTests
 {
