@@ -4,8 +4,8 @@
 set -e
 cd "$(dirname "$0")"
 command -v pg_ctlcluster >/dev/null || { apt-get update && apt-get install -y postgresql; }
-# a lock file left by a server that was killed would stop the start
-pgrep -x postgres >/dev/null || rm -f /var/run/postgresql/.s.PGSQL.*.lock
+# a lock file left by a server that was killed would stop the start; no server answers behind it
+pg_isready -q || rm -f /var/run/postgresql/.s.PGSQL.*.lock
 service postgresql start
 su postgres -c "psql -tAc \"SELECT 1 FROM pg_roles WHERE rolname='cfe'\"" | grep -q 1 || su postgres -c "psql -c \"CREATE ROLE cfe LOGIN PASSWORD 'cfe'\""
 su postgres -c "psql -tAc \"SELECT 1 FROM pg_database WHERE datname='cfe'\"" | grep -q 1 || su postgres -c "createdb -O cfe cfe"
